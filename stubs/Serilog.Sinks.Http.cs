@@ -14,7 +14,7 @@ namespace Serilog.Sinks.Http
     public class HttpSink : IBatchedLogEventSink
     {
         private readonly HttpClient _client = new HttpClient();
-        private readonly JsonFormatter _formatter = new JsonFormatter(",", true);
+        private readonly JsonFormatter _formatter = new JsonFormatter(closingDelimiter: ",", renderMessage: true);
         private readonly string _requestUri;
 
         public HttpSink(string requestUri)
