@@ -42,7 +42,6 @@ namespace Sentry.Serilog
 
         public void Dispose()
         {
-            SentrySdk.Flush();
             SentrySdk.Close();
         }
     }
